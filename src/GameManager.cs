@@ -174,9 +174,11 @@ public class GameManager : MonoBehaviour
     {
        
         Time.timeScale = 1;
-        // There is no upper bound here: after level 10, "SelectedLevel" becomes 11 and no branch
-        // in Awake matches it.
-        PlayerPrefs.SetInt("SelectedLevel", PlayerPrefs.GetInt("SelectedLevel") + 1);
+        // Level 10 is the last: after it, "SelectedLevel" stays 10 and that level is played again.
+        if (PlayerPrefs.GetInt("SelectedLevel") < 10)
+        {
+            PlayerPrefs.SetInt("SelectedLevel", PlayerPrefs.GetInt("SelectedLevel") + 1);
+        }
         
         SceneManager.LoadScene(3);
        
@@ -200,8 +202,8 @@ public class GameManager : MonoBehaviour
             minsString = string.Empty + min;
             secString = string.Empty + sec;
 
-            // Seconds get a leading zero only in the final minute.
-            if (sec < 10 && min == 0)
+            // Seconds below ten get a leading zero.
+            if (sec < 10)
             {
                 secString = "0" + secString;
                 int newTimer = int.Parse(secString);

@@ -14,8 +14,8 @@ public class MainMenu : MonoBehaviour
         // This setting applies app-wide, not only to this scene, so the screen stays on during
         // play.
         Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
-        // Counts menu visits. The prompt opens by itself only when the count reaches 3. Later and
-        // Never reset it to 0, so the prompt returns after three more visits; Ratenow sets 4,
+        // Counts menu visits. The prompt opens by itself only when the count reaches 3. Later
+        // resets it to 0, so the prompt returns after three more visits; Ratenow and Never set 4,
         // which is past 3, so the count never reaches 3 again.
         PlayerPrefs.SetInt("RateUs", PlayerPrefs.GetInt("RateUs")+1);
         if (PlayerPrefs.GetInt("RateUs") == 3)
@@ -53,7 +53,7 @@ public class MainMenu : MonoBehaviour
     }
     public void NeverRate()
     {
-        PlayerPrefs.SetInt("RateUs", 0);
+        PlayerPrefs.SetInt("RateUs", 4);
 
         RateUsDialog.SetActive(false);
 

@@ -59,12 +59,12 @@ public class GameTests
     }
 
     [Fact]
-    public void RateUsCountOpensTheDialogOnTheThirdVisitUntilRated()
+    public void RateUsCountOpensTheDialogOnTheThirdVisitUntilRatedOrNever()
     {
         string later = Visit + Visit + Visit;
-        string[] output = Play(Visit + Visit + "RateLater; " + later + "NeverRate; " + later + "Ratenow; " + later);
+        string[] output = Play(Visit + Visit + "RateLater; " + later + "NeverRate; " + later + "RateUsClick; Ratenow; " + later);
         var menus = output.Where(l => l.StartsWith("scene 0 ")).Select(l => l.Substring(l.IndexOf("RateUs ") + 7).Replace(" | MainMenu", ""));
-        string[] counts = { "1", "2", "3, RateUsDialog", "0", "1", "2", "3, RateUsDialog", "0", "1", "2", "3, RateUsDialog", "4", "5", "6", "7" };
+        string[] counts = { "1", "2", "3, RateUsDialog", "0", "1", "2", "3, RateUsDialog", "4", "5", "6", "7", "7, RateUsDialog", "4", "5", "6", "7" };
         Assert.Equal(counts, menus);
     }
 
@@ -111,10 +111,10 @@ public class GameTests
     }
 
     [Fact]
-    public void TimerTextHasALeadingZeroForMinutesAndInTheLastMinuteForSeconds()
+    public void TimerTextHasLeadingZerosForMinutesAndSeconds()
     {
         string[] output = Play(Level1 + "wait 10; wait 179");
-        Assert.Contains("TimeText \"03 : 8\"", State(output, 4));
+        Assert.Contains("TimeText \"03 : 08\"", State(output, 4));
         Assert.Contains("TimeText \"00 : 08\"", State(output, 5));
     }
 
@@ -185,12 +185,12 @@ public class GameTests
     }
 
     [Fact]
-    public void PastTheTenthLevelNoGoalIsActiveAndNoLockIsLeft()
+    public void NextLevelAfterTheTenthPlaysTheTenthAgainAndNoLockIsLeft()
     {
         string wins = string.Concat(Enumerable.Repeat("enter Goal; NextLevel; ", 10));
         string[] output = Play(Level1 + wins + "MenuButton; PlayButton; levelselection; ButtonClicked 10");
-        Assert.EndsWith("Level 11 SelectedLevel 11 RateUs 1 | GameManager, PlayerCar, TimeText \"00 : 39\", FallingObject, changeCamera, MainCamera | PlayerCar (0.00, 0.00, 0.00) (0.00, 0.00, 0.00)", State(output, 23));
-        Assert.EndsWith("Level 11 SelectedLevel 11 RateUs 2 | LevelManager", State(output, 26));
+        Assert.EndsWith("Level 11 SelectedLevel 10 RateUs 1 | GameManager, PlayerCar, Goal, TimeText \"03 : 19\", FallingObject, changeCamera, MainCamera | PlayerCar (115.20, -69.00, 385.80) (0.00, -88.80, 0.00)", State(output, 23));
+        Assert.EndsWith("Level 11 SelectedLevel 10 RateUs 2 | LevelManager", State(output, 26));
         Assert.Contains("Level 11 SelectedLevel 10 RateUs 2 | GameManager, PlayerCar, Goal, ", State(output, 27));
     }
 }
