@@ -206,7 +206,6 @@ public class GameManager : MonoBehaviour
             if (sec < 10)
             {
                 secString = "0" + secString;
-                int newTimer = int.Parse(secString);
                 TimeText.text = "  " + secString;
             }
 
