@@ -13,7 +13,7 @@ public class MainMenu : MonoBehaviour
 
         // This setting applies app-wide, not only to this scene, so the screen stays on during
         // play.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // Counts menu visits. The prompt opens by itself only when the count reaches 3. Later
         // resets it to 0, so the prompt returns after three more visits; Ratenow and Never set 4,
         // which is past 3, so the count never reaches 3 again.
