@@ -23,7 +23,7 @@ public class GameManager : MonoBehaviour
     /// matches none of them.
     /// </summary>
     private float Timer1 = 40;
-    private int i;
+    private int gameOverAdsShown;
     private void Awake()
     {
         // Time.timeScale carries over between scene loads, so it is reset here in case the last
@@ -140,12 +140,12 @@ public class GameManager : MonoBehaviour
     public void GameOver()
     {
         Time.timeScale = 0;
-        // i lets only the first GameOver in this scene show an interstitial, for example when both
-        // the timer and a falling object end the run.
-        if (i == 0)
+        // gameOverAdsShown lets only the first GameOver in this scene show an interstitial, for
+        // example when both the timer and a falling object end the run.
+        if (gameOverAdsShown == 0)
         {
             ConsoliAds.Instance.ShowInterstitial(4);
-            i++;
+            gameOverAdsShown++;
         }
         GameOverDialoug.SetActive(true);
     }

@@ -11,7 +11,7 @@ public class GameManager1: MonoBehaviour
     public GameObject GamePauseDialoug;
     public GameObject PlayerCar;
     private bool IsGameOver;
-    private int i;
+    private int gameOverAdsShown;
     private void Awake()
     {
         Time.timeScale = 1;
@@ -57,10 +57,10 @@ public class GameManager1: MonoBehaviour
         Time.timeScale = 0;
         // Only the first GameOver in this scene shows an interstitial; later hits only show the
         // dialog.
-        if (i == 0)
+        if (gameOverAdsShown == 0)
         {
             ConsoliAds.Instance.ShowInterstitial(4);
-            i++;
+            gameOverAdsShown++;
         }
         GameOverDialoug.SetActive(true);
     }
